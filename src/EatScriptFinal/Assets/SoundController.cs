@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class SoundController : MonoBehaviour {
+	// Use this for initialization
+	void Start () {
+		DontDestroyOnLoad (gameObject);
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
