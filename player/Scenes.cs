@@ -14,8 +14,10 @@ static class Scenes
 	static void Menu()
 	{
 		var menu = Make("MainMenu").AddComponent<MainMenu>();
-		Sounds("BgSound", "BtnSound");
-		GameObject.Find("BgSound").AddComponent<SoundController>();
+		var music = Make("BgSound");
+		music.AddComponent<AudioSource>();
+		music.AddComponent<SoundController>();
+		Sounds("BtnSound");
 		Make("Girl", -6f, -1.01f);
 		Make("Text", 1.07f, 8f).AddComponent<Rotation>();
 		Button(Make("PlayBtn", 0f, -3f, 0f), "PlayButton", menu);

@@ -54,7 +54,7 @@ public class iTween : MonoBehaviour
 		Apply(from + (to - from) * t);
 		if (t < 1f) return;
 		if (!pingPong) Destroy(this);
-		(from, to, start) = (to, from, start + duration);
+		else (from, to, start) = (to, from, start + duration);
 	}
 
 	void Begin()
