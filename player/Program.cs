@@ -62,10 +62,11 @@ public static class Program
 				break;
 			case "key" when words[1] == "Escape":
 				Input.key = KeyCode.Escape;
-				Engine.Frame();
+				for (int i = words.Length > 2 ? Frames(words[2]) : 1; i > 0; i--) Engine.Frame();
+				Input.key = null;
 				break;
 			case "wait":
-				for (int i = (int)Math.Round(float.Parse(words[1]) / Engine.frameTime); i > 0; i--) Engine.Frame();
+				for (int i = Frames(words[1]); i > 0; i--) Engine.Frame();
 				break;
 			case "show":
 				var o = Engine.objects.FirstOrDefault(g => g.name == words[1]);
@@ -76,6 +77,8 @@ public static class Program
 				break;
 		}
 	}
+
+	static int Frames(string seconds) => (int)Math.Round(float.Parse(seconds) / Engine.frameTime);
 
 	static string Show(GameObject o)
 	{

@@ -50,6 +50,7 @@ public class Scene3 : MonoBehaviour {
 		GameManager.Instance.traybol = false;
 		GameManager.Instance.moveCount = 0;
 		GameManager.Instance.eatCount = 0;
+		GameManager.Instance.breakbol = false;
 
 		panelObj.SetActive(true);
 
@@ -398,7 +399,7 @@ public class Scene3 : MonoBehaviour {
 
 		if(GameManager.Instance.dollbol == true && GameManager.Instance.cakebol == true && GameManager.Instance.traybol == true && GameManager.Instance.topingbol == true && GameManager.Instance.breakbol == false){
 			GameObject.Find ("EatBtn").transform.position = new Vector2 (2.53f, -1.2f);
-			GameManager.Instance.breakbol = false;
+			GameManager.Instance.breakbol = true;
 		}
 
 		if(GameManager.Instance.eatCount == 13){

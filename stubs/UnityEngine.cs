@@ -43,10 +43,10 @@ namespace UnityEngine
 	public static class Input
 	{
 		internal static bool held;
-		internal static KeyCode? key;
+		internal static KeyCode? key, wasKey;
 		public static Vector3 mousePosition { get; internal set; }
 		public static bool GetMouseButton(int button) => button == 0 && held;
-		public static bool GetKey(KeyCode key) => Input.key == key;
+		public static bool GetKeyDown(KeyCode key) => Input.key == key && wasKey != key;
 	}
 
 	public static class Cursor
@@ -298,7 +298,7 @@ namespace UnityEngine
 			doomed.Clear();
 			frame = 0;
 			Input.held = wasHeld = false;
-			Input.key = null;
+			Input.key = Input.wasKey = null;
 			Application.quit = false;
 			SceneManagement.SceneManager.pending = null;
 			scenes = sceneBuilders;
@@ -346,7 +346,7 @@ namespace UnityEngine
 				doomed.Remove(d);
 				Destroy(d.target, 0f);
 			}
-			Input.key = null;
+			Input.wasKey = Input.key;
 			if (SceneManagement.SceneManager.pending is int next)
 			{
 				SceneManagement.SceneManager.pending = null;

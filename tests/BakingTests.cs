@@ -26,7 +26,7 @@ public class BakingTests
 	public void WithoutTheTickTheDoorOpensByItselfAndTheMouldIsNotDone()
 	{
 		var output = Player.Play(2, "wait 1.5", "click Mould", "down 0.07 -2.28", "move 2.5 -3.5", "up", "wait 1", "show Mould",
-			"down 2.5 -3.5", "move 0 -0.5", "up", "wait 17.5", "show OvenFront", "show Mould", "click Mould", "key Escape");
+			"down 2.5 -3.5", "move 0 -0.5", "up", "wait 17.5", "show OvenFront", "show Mould", "click Mould", "key Escape 0.1");
 
 		Assert.Contains("Mould: active, position (2.50, -3.50, 0.00)", output);
 		Assert.Equal(1, Player.Count(output, "ClockSound: sound plays"));

@@ -7,8 +7,10 @@ public class DecoratingTests
 
 	static readonly string[] revealed = Commands(new[] { "wait 0.5", "send Scene3 Choose_Cake 2", "show Piece0" }, Player.Scratch(190));
 
-	static readonly string[] readyToEat = Commands(revealed, new[] {
-		"send Scene3 Choose_Doll 1", "send Scene3 Choose_Trays 1", "send Scene3 Choose_Toppings 1", "wait 1", "click EatBtn" });
+	static readonly string[] decorated = Commands(revealed, new[] {
+		"send Scene3 Choose_Doll 1", "send Scene3 Choose_Trays 1", "send Scene3 Choose_Toppings 1", "wait 1" });
+
+	static readonly string[] readyToEat = Commands(decorated, new[] { "click EatBtn" });
 
 	[Fact]
 	public void CakeIsRevealedDecoratedAndEatenToTheEndButtons()
@@ -18,8 +20,9 @@ public class DecoratingTests
 			"show RedBar", "show Cake2", "show NextBtn", "send Scene3 MoveButton_Func", "send Scene3 MoveButton_Func", "send Scene3 MoveButton_Func",
 			"show TrayPanel", "show NextBtn", "send Scene3 CakePanelButton", "show CakePanel",
 			"send Scene3 Choose_Doll 1", "send Scene3 Choose_Trays 1", "send Scene3 Choose_Toppings 1", "wait 1", "show CakeTray",
-			"down 0 -2.61", "move 0.5 -2", "up", "show Toping1(Clone)", "show EatBtn", "click EatBtn", "show Panel" }
+			"down 0 -2.61", "move 0.5 -2", "up", "show Toping1(Clone)", "show EatBtn", "click EatBtn", "show Panel", "show EatBtn" }
 			.Concat(bites).Concat(new[] { "show HomeBtn", "click RateBtn", "send Scene3 NextButton", "click ReplayBtn", "wait 0.5" }).ToArray())));
+		var replayed = Player.Play(3, Commands(decorated, new[] { "show EatBtn" }));
 
 		Assert.Contains("CakePanel: active", output);
 		Assert.Contains("NextBtn: inactive", output);
@@ -37,11 +40,13 @@ public class DecoratingTests
 		Assert.Contains("EatBtn: active, position (2.53, -1.20, 0.00)", output);
 		Assert.Contains("AdsHandler: Unity ad asked for, none shown", output);
 		Assert.Contains("Panel: inactive", output);
+		Assert.Contains("EatBtn: active, position (5.53, -1.20, 0.00)", output);
 		Assert.Equal(13, Player.Count(output, "EatSound: sound plays"));
 		Assert.Contains("HomeBtn: active, position (-2.32, 3.96, 0.00)", output);
 		Assert.Contains("Application: opens https://play.google.com/store/apps/details?id=com.example.dolls.cake.maker", output);
 		Assert.Contains("SceneManager: no scene 4, nothing loaded", output);
 		Assert.EndsWith("SceneManager: scene 1 loaded\n", output);
+		Assert.Contains("EatBtn: active, position (2.53, -1.20, 0.00)", replayed);
 	}
 
 	[Fact]

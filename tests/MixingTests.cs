@@ -28,10 +28,10 @@ public class MixingTests
 	[Fact]
 	public void FlourLetGoOutsideTheBowlGoesBackAndEscapeLeaves()
 	{
-		var output = Player.Play(1, "wait 1.5", "down 1.85 1.88", "move 2.5 1", "up", "wait 0.5", "show Flour", "key Escape");
+		var output = Player.Play(1, "wait 1.5", "down 1.85 1.88", "move 2.5 1", "up", "wait 0.5", "show Flour", "key Escape 0.1");
 
 		Assert.Contains("Flour: active, position (1.85, 1.88, 0.00)", output);
 		Assert.DoesNotContain("FlourParticls", output);
-		Assert.EndsWith("SceneManager: scene 0 loaded\n", output);
+		Assert.EndsWith("SceneManager: scene 0 loaded\nBgSound: sound plays\n", output);
 	}
 }

@@ -117,7 +117,7 @@ public class Scene1 : MonoBehaviour {
     }
 
     void Update () {
-        if (Input.GetKey (KeyCode.Escape)) {
+        if (Input.GetKeyDown (KeyCode.Escape)) {
             Application.LoadLevel (Application.loadedLevel - 1);
         }
     }

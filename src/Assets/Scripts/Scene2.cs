@@ -115,7 +115,7 @@ public class Scene2 : MonoBehaviour {
     }
 
     void Update () {
-        if (Input.GetKey (KeyCode.Escape)) {
+        if (Input.GetKeyDown (KeyCode.Escape)) {
 
             Application.LoadLevel (Application.loadedLevel - 1);
         }
