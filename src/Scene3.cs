@@ -328,9 +328,9 @@ public class Scene3 : MonoBehaviour {
 	}
 	void ReplayButton(){
 		GameObject.Find ("ClickSound2").GetComponent<AudioSource> ().Play ();
-		StartCoroutine("WaitForReply");
+		StartCoroutine("WaitForReplay");
 	}
-	private IEnumerator WaitForReply(){
+	private IEnumerator WaitForReplay(){
 		
 		yield return new WaitForSeconds (0.4f);
 		SceneManager.LoadScene(1);
