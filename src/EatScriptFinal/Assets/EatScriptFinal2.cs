@@ -23,7 +23,7 @@ public class EatScriptFinal2 : MonoBehaviour
 		if(offset.x < 2.19f && offset.x > -1.97f && offset.y < 2.68f && offset.y > -3.78f)
 		{
 			Debug.Log("start in eat rect");
-			GameObject go = (GameObject)Instantiate(GameObject.Find("DepthMask"), new Vector3(offset.x , offset.y, 0), Quaternion.identity);
+			Instantiate(GameObject.Find("DepthMask"), new Vector3(offset.x , offset.y, 0), Quaternion.identity);
 			GameManager.Instance.eatCount++;
 			GameObject.Find("EatSound").GetComponent<AudioSource>().Play();
 
